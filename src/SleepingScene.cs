@@ -142,7 +142,7 @@ public class SleepingScene : MonoBehaviour
             StartCoroutine(lidopenwait());
         }
 
-        if(currentelement.name == "feedrbtn")
+        if(currentelement.name == "feedr")
         {
             // Feedr needs at least seven entries.
             Feedr[0].SetActive(false);
