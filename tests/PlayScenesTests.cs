@@ -271,5 +271,163 @@ public class PlayScenesTests
         HomeAndSkip<RoomCleaning>("Birthday", s => s.onGUI);
         HomeAndSkip<FindingObject>("SleepingScene", s => s.home, s => s.skip);
         HomeAndSkip<Friendship>("outdoorPlay", s => s.onButtons);
+        HomeAndSkip<Gardening>("RoomCleaning", s => s.onbuttons);
+        HomeAndSkip<Sharing>("findingObject", s => s.onButtons);
+        HomeAndSkip<SleepingScene>(null, s => s.onbtns);
+    }
+
+    [Fact]
+    public void GardeningCarrotsGoToJuiceAndDrink()
+    {
+        var g = Build<Gardening>(s => s.onbuttons);
+        var taps = g.carrot.Take(6).Select((carrot, i) =>
+        {
+            carrot.SetActive(true);
+            var tap = Child(carrot, 0);
+            tap.name = "carrot" + (i + 1);
+            tap.GetComponent<Button>().onClick.AddListener(g.onbuttons);
+            return tap;
+        }).ToArray();
+        g.powerbtn.name = "powerButton";
+        g.powerbtn.SetActive(true);
+        var knife = Item("knife", obj3: g.carrotpiece);
+        ApplicatorListener shower = Item("shower"), cutter = Item("cutter");
+        GameObject leaves = Thing("leaveCollider", null, true), cut = Thing("carrotCutCollider", null, true), carrot1 = Thing("carrot", null, true);
+        Engine.Run(4.9);
+        Assert.False(Engine.Click(taps[0]));
+        Engine.Run(0.2);
+        Assert.True(Engine.Click(taps[0]) && Engine.Click(taps[3]));
+        Assert.False(g.poiter[0].activeSelf || g.poiter[1].activeSelf || Live(taps[1]));
+        Engine.Run(6.1);
+        Assert.True(Engine.Click(taps[1]) && Engine.Click(taps[4]) && Child(g.character[1], 1).activeSelf);
+        Engine.Run(6.1);
+        Engine.Click(taps[2]);
+        Engine.Run(3.1);
+        Assert.False(g.subScene[1].activeSelf);
+        Engine.Click(taps[5]);
+        Engine.Run(3.1);
+        Assert.True(g.subScene[1].activeSelf && !g.subScene[0].activeSelf);
+
+        Onto(shower, carrot1);
+        Onto(cutter, carrot1);
+        Engine.Run(3.1);
+        Assert.True(shower.obj1.activeSelf && cutter.obj2.activeSelf && !shower.gameObject.activeSelf && !cutter.gameObject.activeSelf);
+        g.cutting();
+        Engine.Run(3.1);
+        Assert.False(g.subScene[2].activeSelf);
+        Onto(knife, leaves);
+        Assert.Equal(0, knife.obj.GetComponent<Rigidbody2D>().gravityScale);
+        Onto(knife, leaves);
+        Assert.Equal(1, knife.obj.GetComponent<Rigidbody2D>().gravityScale);
+        Onto(knife, cut);
+        Onto(knife, cut);
+        Assert.False(g.carrotpiece.activeSelf);
+        Onto(knife, cut);
+        Assert.True(g.carrotpiece.activeSelf);
+        Engine.Run(5.1);
+        Assert.True(g.subScene[2].activeSelf && Engine.Click(g.powerbtn));
+        Assert.True(g.juice.activeSelf && Animating(g.machine));
+        Engine.Run(14.1);
+        Assert.True(g.subScene[4].activeSelf);
+        Assert.Equal(1, PlayerPrefs.GetInt("RoomCleaning"));
+        Assert.True(Loaded("Selection"));
+    }
+
+    [Fact]
+    public void SharingBiscuitsAndJuicesEndTheScene()
+    {
+        var s = Build<Sharing>(x => x.onButtons);
+        string[] names = { "Miajuice", "Andyjuice", "Leojuice" }, colliders = { "MiaCollider", "andyCollider", "leoCollider" };
+        var pack = Item("pack", s.cookies);
+        var drinks = Enumerable.Range(0, 3).Select(i => Item(i == 2 ? "leojuice" : names[i], s.juice[i])).ToArray();
+        for (var i = 0; i < 3; i++) s.juice[i].name = names[i];
+        s.biscuit = Enumerable.Range(0, 6).Select(i => Item("biscuit", s.character[0], s.character[1], s.character[2]).gameObject).ToArray();
+        GameObject plate = Thing("plate", null, true), lips = Thing("lips", null, true);
+        Engine.Run(1.1);
+        Assert.True(s.character[1].activeSelf && !s.character[2].activeSelf);
+        Engine.Run(1);
+        Assert.True(s.character[2].activeSelf);
+        s.pouring();
+        Engine.Run(4.1);
+        Assert.False(s.juiceglass.activeSelf);
+        Onto(pack, plate);
+        Engine.Run(2.1);
+        Assert.True(Child(s.character[2], 1).activeSelf && !s.juiceglass.activeSelf);
+        Engine.Run(2);
+        Assert.True(s.juiceglass.activeSelf);
+
+        foreach (var biscuit in s.biscuit.Skip(1)) Onto(biscuit.GetComponent<ApplicatorListener>(), lips);
+        Assert.False(Live(s.juice[0]));
+        Onto(s.biscuit[0].GetComponent<ApplicatorListener>(), lips);
+        Assert.True(Child(lips, 2).activeSelf && Child(s.character[0], 0).activeSelf);
+        for (var i = 0; i < 3; i++)
+        {
+            Onto(drinks[i], Thing(colliders[i], null, true));
+            Assert.True(Engine.Click(s.juice[i]) && Animating(s.juice[i]));
+        }
+        Engine.Run(6.1);
+        Assert.True(s.lastScene.activeSelf);
+        Engine.Run(5);
+        Assert.Equal(1, PlayerPrefs.GetInt("findingObject"));
+        Assert.True(Loaded("Selection"));
+    }
+
+    [Fact]
+    public void SearchFindsLeoInOrderThenFeedsHim()
+    {
+        var s = Build<SleepingScene>(x => x.onbtns);
+        foreach (var o in new[] { s.sofa, s.plant, s.cupboard, s.subscene[0] }) o.SetActive(true);
+        s.plantEndpoint.position = new Vector3(4, 2, 0);
+        var cap = Tap("cap", s.onbtns);
+        var feedr = Thing("feedr", null, true, 0, s.onbtns);
+        var feedrcap = Item("feedrcap");
+        feedrcap.gameObject.SetActive(false);
+        var jug = Item("jug", obj2: feedrcap.gameObject);
+        var spoon = Item("spoon", obj1: jug.gameObject);
+        jug.enabled = spoon.enabled = false;
+        s.spoon = spoon.gameObject;
+        var sucker = Item("sucker", s.bella[5], s.bella[1]);
+        s.sucker = sucker.gameObject;
+        s.sucker.SetActive(false);
+        GameObject powder = Thing("powder", null, true), suckerCollider = Thing("suckerCollider", null, true);
+        Engine.Run(17.9);
+        Assert.False(Engine.Click(s.sofa));
+        Engine.Run(0.2);
+        Assert.True(Engine.Click(s.plant));
+        Engine.Run(0.4);
+        Assert.Equal(new Vector3(4, 2, 0), s.plant.transform.position);
+        Engine.Run(1);
+        Assert.Equal(new Vector3(0, 0, 0), s.plant.transform.position);
+        Assert.False(s.leo[6].activeSelf);
+        Engine.Click(s.sofa);
+        Assert.True(s.leo[4].activeSelf);
+        Engine.Run(5.1);
+        Engine.Click(s.plant);
+        Assert.True(s.leo[6].activeSelf);
+        Engine.Run(5.1);
+        Engine.Click(s.cupboard);
+        Assert.True(s.leo[8].activeSelf);
+        Engine.Run(9.1);
+        Assert.True(s.subscene[1].activeSelf && !s.subscene[0].activeSelf);
+
+        Engine.Click(cap);
+        Assert.True(Animating(s.lid) && !Onto(spoon, powder));
+        Engine.Run(2.1);
+        Assert.True(Onto(spoon, powder) && jug.enabled);
+        Engine.Frame();
+        Onto(jug, feedr);
+        Engine.Frame();
+        Assert.False(Engine.Click(feedr));
+        Onto(feedrcap, feedr);
+        Engine.Click(feedr);
+        Assert.True(s.mixing.activeSelf && !s.Feedr[6].activeSelf);
+        Engine.Run(12.1);
+        Assert.True(s.sucker.activeSelf && s.leo[9].activeSelf && s.bella[1].activeSelf);
+        Onto(sucker, suckerCollider);
+        Assert.True(s.bella[5].activeSelf);
+        Engine.Run(8.9);
+        Assert.False(Loaded("Selection"));
+        Engine.Run(0.2);
+        Assert.True(s.subscene[2].activeSelf && Loaded("Selection"));
     }
 }
