@@ -38,7 +38,6 @@ namespace UnityEngine
         public static void Reset()
         {
             foreach (var o in objects.ToArray()) Object.Destroy(o);
-            coroutines.Clear();
             Reports.Clear();
             PlayerPrefs.DeleteAll();
             SceneManager.Reset();
@@ -69,10 +68,7 @@ namespace UnityEngine
             foreach (var c in coroutines.ToArray())
                 if (coroutines.Contains(c) && c.frame < frame && now >= c.resumeAt - 1e-6) Step(c);
             if (SceneManager.EndFrame())
-            {
                 foreach (var o in objects.ToArray()) Object.Destroy(o);
-                coroutines.Clear();
-            }
         }
 
         /// <summary>Runs frames until that much game time has passed.</summary>

@@ -43,8 +43,7 @@ public class PlayScenesTests
         Assert.True(b.lid.activeSelf && !b.boxlid.activeSelf);
         Engine.Run(9.1);
         Assert.True(b.lastScene.activeSelf);
-        Assert.Equal(1, PlayerPrefs.GetInt("TrainScene"));
-        Assert.True(Loaded("Selection"));
+        Assert.True(Ended("TrainScene"));
     }
 
     [Fact]
@@ -66,8 +65,7 @@ public class PlayScenesTests
         Engine.Click(r.next);
         Assert.True(r.lastScene.activeSelf);
         Engine.Run(5.1);
-        Assert.Equal(1, PlayerPrefs.GetInt("Birthday"));
-        Assert.True(Loaded("Selection"));
+        Assert.True(Ended("Birthday"));
     }
 
     [Fact]
@@ -149,8 +147,7 @@ public class PlayScenesTests
         Engine.Run(4.1);
         Assert.True(f.lastScene.activeSelf);
         Engine.Run(5);
-        Assert.Equal(1, PlayerPrefs.GetInt("SleepingScene"));
-        Assert.True(Loaded("Selection"));
+        Assert.True(Ended("SleepingScene"));
     }
 
     [Fact]
@@ -221,8 +218,7 @@ public class PlayScenesTests
         Engine.Run(27.1);
         Assert.True(f.lastScene.activeSelf && f.departureScene.activeSelf && f.closedoor.activeSelf);
         Engine.Run(5);
-        Assert.Equal(1, PlayerPrefs.GetInt("outdoorPlay"));
-        Assert.True(Loaded("Selection"));
+        Assert.True(Ended("outdoorPlay"));
     }
 
     [Fact]
@@ -329,8 +325,7 @@ public class PlayScenesTests
         Assert.True(g.juice.activeSelf && Animating(g.machine));
         Engine.Run(14.1);
         Assert.True(g.subScene[4].activeSelf);
-        Assert.Equal(1, PlayerPrefs.GetInt("RoomCleaning"));
-        Assert.True(Loaded("Selection"));
+        Assert.True(Ended("RoomCleaning"));
     }
 
     [Fact]
@@ -368,8 +363,7 @@ public class PlayScenesTests
         Engine.Run(6.1);
         Assert.True(s.lastScene.activeSelf);
         Engine.Run(5);
-        Assert.Equal(1, PlayerPrefs.GetInt("findingObject"));
-        Assert.True(Loaded("Selection"));
+        Assert.True(Ended("findingObject"));
     }
 
     [Fact]

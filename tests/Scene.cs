@@ -76,4 +76,7 @@ static class Scene
     public static bool Live(GameObject o) => o.GetComponent<Button>().enabled;
     public static GameObject Child(GameObject o, int index) => o.transform.GetChild(index).gameObject;
     public static bool Loaded(string scene) => Engine.Reports.Contains("LoadScene " + scene);
+
+    /// <summary>The scene's ending: its key set to 1 and Selection loaded.</summary>
+    public static bool Ended(string key) => PlayerPrefs.GetInt(key) == 1 && Loaded("Selection");
 }

@@ -45,7 +45,6 @@ public class TrainTests
         Engine.Run(4.8);
         Assert.False(Loaded("Selection"));
         Engine.Run(0.2);
-        Assert.Equal(1, PlayerPrefs.GetInt("Sharing"));
-        Assert.True(Loaded("Selection"));
+        Assert.True(Ended("Sharing"));
     }
 }
