@@ -33,13 +33,12 @@ while ((line = Console.ReadLine()) != null)
     {
         // Tells each change of what is shown while the time passes.
         var before = Shown();
-        for (var end = Engine.Now + seconds - 1e-6; Engine.Now < end;)
+        Engine.Run(seconds, () =>
         {
-            Engine.Frame();
             var shown = Shown();
             if (shown != before) Console.WriteLine($"{Engine.Now:0.0} s, {shown}");
             before = shown;
-        }
+        });
     }
     else if (words.Length > 0)
     {

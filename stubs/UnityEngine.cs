@@ -71,10 +71,14 @@ namespace UnityEngine
                 foreach (var o in objects.ToArray()) Object.Destroy(o);
         }
 
-        /// <summary>Runs frames until that much game time has passed.</summary>
-        public static void Run(double seconds, float deltaTime = 1f / 30)
+        /// <summary>Runs frames until that much game time has passed, calling afterFrame after each.</summary>
+        public static void Run(double seconds, Action afterFrame = null)
         {
-            for (var end = now + seconds - 1e-6; now < end;) Frame(deltaTime);
+            for (var end = now + seconds - 1e-6; now < end;)
+            {
+                Frame();
+                afterFrame?.Invoke();
+            }
         }
 
         /// <summary>A tap: reaches the Button only while it is active and enabled.</summary>
