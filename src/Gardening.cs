@@ -34,8 +34,8 @@ public class Gardening : MonoBehaviour
     public GameObject carrotpiece, powerbtn,onbtn, juice, machine;
     public GameObject[] poiter;
     /// <summary>
-    /// Counts carrot taps; the picking sub-scene advances only when this reaches 6 on a carrot3 or
-    /// carrot6 tap.
+    /// Counts carrots picked; each carrot's button is disabled once tapped, and the picking
+    /// sub-scene advances only when this reaches 6 on a carrot3 or carrot6 tap.
     /// </summary>
     int carrotCount;
     // Start is called before the first frame update
@@ -61,6 +61,7 @@ public class Gardening : MonoBehaviour
         if(UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name == "carrot1")
         {
             carrot[0].GetComponent<Animator>().enabled = true;
+            carrot[0].transform.GetChild(0).gameObject.GetComponent<Button>().enabled = false;
             carrotCount++;
             // Unlocks the next carrot of this track 6 s later (2 s pose change plus 4 s), so
             // carrot2 follows carrot1 and carrot5 follows carrot4.
@@ -71,6 +72,7 @@ public class Gardening : MonoBehaviour
         if (UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name == "carrot4")
         {
             carrot[3].GetComponent<Animator>().enabled = true;
+            carrot[3].transform.GetChild(0).gameObject.GetComponent<Button>().enabled = false;
             carrotCount++;
               StartCoroutine(secondATtemptLeo());
             poiter[0].SetActive(false);
@@ -79,6 +81,7 @@ public class Gardening : MonoBehaviour
         if (UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name == "carrot2")
         {
             carrot[1].GetComponent<Animator>().enabled = true;
+            carrot[1].transform.GetChild(0).gameObject.GetComponent<Button>().enabled = false;
             carrotCount++;
             StartCoroutine(thirdATtemptAbigail());
 
@@ -86,6 +89,7 @@ public class Gardening : MonoBehaviour
         if(UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name == "carrot5")
         {
             carrot[4].GetComponent<Animator>().enabled = true;
+            carrot[4].transform.GetChild(0).gameObject.GetComponent<Button>().enabled = false;
            StartCoroutine(thirdATtemptLeo());
             carrotCount++;
         }
@@ -93,10 +97,10 @@ public class Gardening : MonoBehaviour
            if (UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name == "carrot3")
         {
             carrot[2].GetComponent<Animator>().enabled = true;
+            carrot[2].transform.GetChild(0).gameObject.GetComponent<Button>().enabled = false;
             carrotCount++;
             // Only the last carrot of each track checks the count; whichever of carrot3 and
-            // carrot6 is tapped second sees 6 once the other five are counted. Every matching tap
-            // adds one, so a repeated tap also counts.
+            // carrot6 is tapped second sees 6 once the other five are counted.
             if (carrotCount == 6)
             {
                 StartCoroutine(nextApproach());
@@ -105,6 +109,7 @@ public class Gardening : MonoBehaviour
         if (UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name == "carrot6")
         {
             carrot[5].GetComponent<Animator>().enabled = true;
+            carrot[5].transform.GetChild(0).gameObject.GetComponent<Button>().enabled = false;
        
             carrotCount++;
             if(carrotCount == 6)

@@ -293,6 +293,8 @@ public class PlayScenesTests
         Assert.False(Engine.Click(taps[0]));
         Engine.Run(0.2);
         Assert.True(Engine.Click(taps[0]) && Engine.Click(taps[3]));
+        // A picked carrot tapped again counts no second time.
+        Engine.Click(taps[0]);
         Assert.False(g.poiter[0].activeSelf || g.poiter[1].activeSelf || Live(taps[1]));
         Engine.Run(6.1);
         Assert.True(Engine.Click(taps[1]) && Engine.Click(taps[4]) && Child(g.character[1], 1).activeSelf);
