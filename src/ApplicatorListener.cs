@@ -43,7 +43,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
     {
         rectTransform = this.gameObject.GetComponent<RectTransform>();
         startPosition = rectTransform.localPosition;
-        startRotation = rectTransform.transform.eulerAngles;
+        startRotation = rectTransform.eulerAngles;
     }
 
     // Update is called once per frame
@@ -419,7 +419,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
             // The scene moves on only when child 0 of each of obj3's first five children is
             // inactive. Hiding this cookie's own child first lets the last cookie eaten pass the
             // check when it is one of them.
-            if (!obj3.transform.GetChild(0).transform.GetChild(0).gameObject.activeInHierarchy && !obj3.transform.GetChild(1).transform.GetChild(0).gameObject.activeInHierarchy && !obj3.transform.GetChild(2).transform.GetChild(0).gameObject.activeInHierarchy && !obj3.transform.GetChild(3).transform.GetChild(0).gameObject.activeInHierarchy && !obj3.transform.GetChild(4).transform.GetChild(0).gameObject.activeInHierarchy)
+            if (!obj3.transform.GetChild(0).GetChild(0).gameObject.activeInHierarchy && !obj3.transform.GetChild(1).GetChild(0).gameObject.activeInHierarchy && !obj3.transform.GetChild(2).GetChild(0).gameObject.activeInHierarchy && !obj3.transform.GetChild(3).GetChild(0).gameObject.activeInHierarchy && !obj3.transform.GetChild(4).GetChild(0).gameObject.activeInHierarchy)
             {
                 StartCoroutine(waitforcookie());
             }
@@ -607,7 +607,7 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
             {
                 // Turning gravity on for obj's Rigidbody2D lets the physics engine drop it once
                 // the second leaf contact lands. This needs a Rigidbody2D on obj.
-                obj.gameObject.GetComponent<Rigidbody2D>().gravityScale = 1;
+                obj.GetComponent<Rigidbody2D>().gravityScale = 1;
                 obj1.SetActive(true);
             }
 
@@ -907,8 +907,8 @@ public class ApplicatorListener : MonoBehaviour, IBeginDragHandler, IDragHandler
         yield return new WaitForSeconds(3f);
         Friendship.Instance.character[7].transform.GetChild(0).gameObject.SetActive(false);
         Friendship.Instance.character[7].transform.GetChild(1).gameObject.SetActive(true);
-        Friendship.Instance.toy[2].gameObject.SetActive(false);
-        Friendship.Instance.toy[3].gameObject.SetActive(true);
+        Friendship.Instance.toy[2].SetActive(false);
+        Friendship.Instance.toy[3].SetActive(true);
         yield return new WaitForSeconds(2f);
         Friendship.Instance.clock.SetActive(true);
         Friendship.Instance.day.SetActive(false);

@@ -62,8 +62,8 @@ public class Friendship : MonoBehaviour
             // The bell's Button is enabled only by characterComing, so after this tap it stays
             // off.
             doorbell.GetComponent<Button>().enabled = false;
-            character[0].gameObject.SetActive(false);
-            character[1].gameObject.SetActive(true);
+            character[0].SetActive(false);
+            character[1].SetActive(true);
             StartCoroutine(indoor());
         }
         if (UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name == "closedoorButton")

@@ -203,7 +203,6 @@ namespace UnityEngine
 
         /// <summary>Every scene here is UI, so this is a RectTransform.</summary>
         public Transform transform => (Transform)components[0];
-        public GameObject gameObject => this;
         public bool activeSelf => active;
         public bool activeInHierarchy => active && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
 
