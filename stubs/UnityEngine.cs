@@ -1,7 +1,7 @@
 // Plain stand-in for the Unity engine, which cannot be had here: it is not Unity and has no
 // rendering, no physics engine and no scene files. It holds only the members that the scripts in
 // src/ call, plus the host's part (class Engine), which runs frames, clicks, drags and contacts in
-// the place of Unity's player loop, input and physics. See ../shared/PLAN.md, "The engine stand-in".
+// the place of Unity's player loop, input and physics.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-/// <summary>Jobs 1 and 2: the main menu and the opening cutscene, as the example joins them.</summary>
+/// <summary>The main menu and the opening cutscene, as the example joins them.</summary>
 public class MenuAndStoryTests
 {
     List<GameObject> scene;

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using static Scene;
 
-/// <summary>Job 10: the train scene, Train joined with ApplicatorListener as the scene holds them.</summary>
+/// <summary>The train scene, Train joined with ApplicatorListener as the scene holds them.</summary>
 public class TrainTests
 {
     public TrainTests() => Engine.Reset();
