@@ -65,7 +65,7 @@ public class Gardening : MonoBehaviour
             carrotCount++;
             // Unlocks the next carrot of this track 6 s later (2 s pose change plus 4 s), so
             // carrot2 follows carrot1 and carrot5 follows carrot4.
-            StartCoroutine(secondATtemptAbigail());
+            StartCoroutine(secondAttemptAbigail());
             // poiter[1] goes with carrot1 and poiter[0] with carrot4.
             poiter[1].SetActive(false);
         }
@@ -74,7 +74,7 @@ public class Gardening : MonoBehaviour
             carrot[3].GetComponent<Animator>().enabled = true;
             carrot[3].transform.GetChild(0).gameObject.GetComponent<Button>().enabled = false;
             carrotCount++;
-              StartCoroutine(secondATtemptLeo());
+              StartCoroutine(secondAttemptLeo());
             poiter[0].SetActive(false);
         }
 
@@ -83,14 +83,14 @@ public class Gardening : MonoBehaviour
             carrot[1].GetComponent<Animator>().enabled = true;
             carrot[1].transform.GetChild(0).gameObject.GetComponent<Button>().enabled = false;
             carrotCount++;
-            StartCoroutine(thirdATtemptAbigail());
+            StartCoroutine(thirdAttemptAbigail());
 
         }
         if(UnityEngine.EventSystems.EventSystem.current.currentSelectedGameObject.name == "carrot5")
         {
             carrot[4].GetComponent<Animator>().enabled = true;
             carrot[4].transform.GetChild(0).gameObject.GetComponent<Button>().enabled = false;
-           StartCoroutine(thirdATtemptLeo());
+           StartCoroutine(thirdAttemptLeo());
             carrotCount++;
         }
 
@@ -168,7 +168,7 @@ public class Gardening : MonoBehaviour
         poiter[1].SetActive(true);
     }
 
-    IEnumerator secondATtemptAbigail()
+    IEnumerator secondAttemptAbigail()
     {
         yield return new WaitForSeconds(2);
 
@@ -179,7 +179,7 @@ public class Gardening : MonoBehaviour
         yield return new WaitForSeconds(4);
         carrot[1].transform.GetChild(0).gameObject.GetComponent<Button>().enabled = true;
     }
-    IEnumerator secondATtemptLeo()
+    IEnumerator secondAttemptLeo()
     {
         yield return new WaitForSeconds(2);
 
@@ -188,7 +188,7 @@ public class Gardening : MonoBehaviour
         yield return new WaitForSeconds(4);
         carrot[4].transform.GetChild(0).gameObject.GetComponent<Button>().enabled = true;
     }
-    IEnumerator thirdATtemptAbigail()
+    IEnumerator thirdAttemptAbigail()
     {
         yield return new WaitForSeconds(2);
 
@@ -197,7 +197,7 @@ public class Gardening : MonoBehaviour
         yield return new WaitForSeconds(4);
         carrot[2].transform.GetChild(0).gameObject.GetComponent<Button>().enabled = true;
     }
-    IEnumerator thirdATtemptLeo()
+    IEnumerator thirdAttemptLeo()
     {
         yield return new WaitForSeconds(2);
 
